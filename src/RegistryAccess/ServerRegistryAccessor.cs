@@ -42,7 +42,7 @@ namespace AcsConfig.RegistryAccess
             // GetLocalMachineRoot picks its view from the OS and builds its path from company and
             // product names. The two can point at different keys, so getters may read from one
             // store and setters write to the other.
-            this.registryAccessor = new RegistryAccessor(
+            this.registryAccessor = new CA.Core.RegistryAccess.RegistryAccessor(
                 RegistryHive.LocalMachine,
                 RegistryView.Registry64,
                 AcsServerRegistryKeys.ServerRegistryRootPath);
