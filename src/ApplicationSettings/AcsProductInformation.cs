@@ -3,6 +3,7 @@ namespace AcsConfig.ApplicationSettings
     using System;
     using System.Diagnostics;
     using System.Globalization;
+    using System.Reflection;
     using CA.Core;
     using CA.Core.ApplicationSettings;
     using CA.Core.FeatureToggling;
@@ -65,7 +66,9 @@ namespace AcsConfig.ApplicationSettings
         /// </summary>
         private static FileVersionInfo ProcessFileVersionInfo()
         {
-            return FileVersionInfo.GetVersionInfo(Process.GetCurrentProcess().MainModule.FileName);
+            // Under Mono the main module is the runtime itself, so the entry assembly stands for the
+            // host executable there.
+            return FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly()?.Location ?? Process.GetCurrentProcess().MainModule.FileName);
         }
     }
 }
