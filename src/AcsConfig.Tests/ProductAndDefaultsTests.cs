@@ -1,5 +1,6 @@
 namespace AcsConfig.Tests
 {
+    using System;
     using System.IO;
 
     using AcsConfig.ApplicationSettings;
@@ -34,6 +35,16 @@ namespace AcsConfig.Tests
             Assert.Equal(locations.UnversionedServerApplicationPath, Path.GetDirectoryName(defaults.DefaultDatabaseBackupDir));
             Assert.Equal(locations.UnversionedServerApplicationPath, Path.GetDirectoryName(defaults.PublicPrerecordedVideosDirectory));
             Assert.InRange(defaults.DefaultBackupCount, defaults.MinBackupCount, defaults.MaxBackupCount);
+
+            Environment.SetEnvironmentVariable("ACS_DATABASE_PASSWORD", "changed-at-install");
+            try
+            {
+                Assert.Equal("changed-at-install", new AcsServerDefaultValues(locations).DatabasePassword);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ACS_DATABASE_PASSWORD", null);
+            }
         }
 
         [Fact]

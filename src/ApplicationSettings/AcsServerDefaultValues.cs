@@ -50,7 +50,9 @@ namespace AcsConfig.ApplicationSettings
             this.DefaultRecordingDatabasePath = Path.Combine(locations.ServerDatabasesFilePath, "ACS_RECORDINGS.FDB");
             this.PublicPrerecordedVideosDirectory = Path.Combine(locations.UnversionedServerApplicationPath, "PrerecordedVideos");
             this.DatabaseUserName = "SYSDBA";
-            this.DatabasePassword = "masterkey";
+            // The database engine's built-in default password; an installation that has changed it
+            // sets the new one in the ACS_DATABASE_PASSWORD environment variable.
+            this.DatabasePassword = Environment.GetEnvironmentVariable("ACS_DATABASE_PASSWORD") ?? "masterkey";
             this.DatabaseServerType = 1;
             this.DatabaseMaxPoolSize = 200;
             // The database jobs run at 00:15 and the device jobs at 01:15, so the two daily runs
