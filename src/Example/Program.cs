@@ -20,7 +20,7 @@ namespace Example
     using WindowsClientApi.Common.RegistryAccess.Acs;
 
     /// <summary>
-    /// Does the host's part, then calls each job of the library and prints what it returns.
+    /// Does the host's part, then calls each part of the library and prints what it returns.
     /// Arguments, all optional: server friendly name, base port, preferred language.
     /// </summary>
     public static class Program
