@@ -368,8 +368,7 @@ namespace AcsConfig.RegistryAccess
                 // initial null stays.
                 if (proxyPortInRegistry != null)
                 {
-                    int proxyPortValue = proxyPortInRegistry.Value;
-                    proxyPort = proxyPortValue != 0 ? proxyPortValue : (int?)null;
+                    proxyPort = proxyPortInRegistry.Value != 0 ? proxyPortInRegistry : null;
                 }
 
                 return proxyPort;
@@ -696,14 +695,14 @@ namespace AcsConfig.RegistryAccess
         /// </summary>
         private TimeSpan? GetTimeSpanFromSeconds(string valueAddress)
         {
-            var errorStatusRecheckIntervalSeconds = this.registryAccessor.GetInteger(valueAddress);
+            var seconds = this.registryAccessor.GetInteger(valueAddress);
 
-            if (errorStatusRecheckIntervalSeconds == null)
+            if (seconds == null)
             {
                 return null;
             }
 
-            return TimeSpan.FromSeconds(errorStatusRecheckIntervalSeconds.Value);
+            return TimeSpan.FromSeconds(seconds.Value);
         }
 
         private OldRegistryAccessor GetLocalMachineRoot()
