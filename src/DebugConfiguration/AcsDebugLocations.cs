@@ -59,7 +59,7 @@ namespace AcsConfig.DebugConfiguration
 
             // The runtime root is resolved once at construction from the assembly location. Every
             // overridden path below is built on it.
-            this.runtimeFullPath = this.SetRuntimePath();
+            this.runtimeFullPath = this.GetRuntimePath();
             this.versionedClient = "Client " + productInformation.FileVersion;
         }
 
@@ -110,23 +110,21 @@ namespace AcsConfig.DebugConfiguration
             => Path.Combine(this.runtimeFullPath, Components);
 
         /// <summary>
-        /// Sets the runtime path.
+        /// Gets the runtime path.
         /// </summary>
         ///
         /// <returns>
         /// The runtime path.
         /// </returns>
-        private string SetRuntimePath()
+        private string GetRuntimePath()
         {
             // The last "src" in the path is matched case-insensitively. If the assembly directory
             // has no "src", srcIndex is -1 and Substring throws. Example: C:\repo\src\bin\Debug ->
             // C:\repo\runtime.
             int srcIndex = this.ApplicationAssemblyDirectory.LastIndexOf(Src, StringComparison.InvariantCultureIgnoreCase);
-            string runtimeDirectory = Path.Combine(
+            return Path.Combine(
                 this.ApplicationAssemblyDirectory.Substring(0, srcIndex),
                 Runtime);
-
-            return runtimeDirectory;
         }
     }
 }
